@@ -406,7 +406,7 @@ namespace SC2_Localizer
             sw.Close();
 
             p.Start();
-            p.WaitForExit(6000);                                      //6sec oughta be enough
+            p.WaitForExit();
 
             System.IO.Directory.Delete(tmpDirPath, true); // delete path tree
 
