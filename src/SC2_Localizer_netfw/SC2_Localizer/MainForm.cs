@@ -220,7 +220,7 @@ namespace SC2_Localizer
                                     sw.Close();
                                     break;
                                 }
-                                MessageBox.Show("Error importing file " + "" + validLocales[j] + "-GameHotkeys.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show("Error importing file " + validLocales[j] + "-GameHotkeys.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 fileExceptionCounter += 1; 
                             }
                         if (gamestrings)
@@ -237,7 +237,7 @@ namespace SC2_Localizer
                                     sw.Close();
                                     break;
                                 }
-                                MessageBox.Show("Error importing file " + "" + validLocales[j] + "-GameStrings.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show("Error importing file " + validLocales[j] + "-GameStrings.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 fileExceptionCounter += 1;
                             }
                         if (objectstrings)
@@ -254,7 +254,7 @@ namespace SC2_Localizer
                                     sw.Close();
                                     break;
                                 }
-                                MessageBox.Show("Error importing file " + "" + validLocales[j] + "-ObjectStrings.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show("Error importing file " + validLocales[j] + "-ObjectStrings.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 fileExceptionCounter += 1;
                             }
                         if (triggerstrings)
@@ -271,7 +271,7 @@ namespace SC2_Localizer
                                     sw.Close();
                                     break;
                                 }
-                                MessageBox.Show("Error importing file " + "" + validLocales[j] + "-TriggerStrings.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show("Error importing file " + validLocales[j] + "-TriggerStrings.txt!", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 fileExceptionCounter += 1;
                             }
                     }
