@@ -78,14 +78,13 @@ namespace SC2_Localizer
 
         private int GetActiveLocaleLine(List<string> lines, String locale)
         {
-            int curpos = -1;
             int count = 0;
             foreach (String str in lines)
             {
                 if (str.Contains(locale)) return count;
                 ++count;
             }
-            return curpos;
+            return -1;
         }
 
         private List<string> GetLocalizationList(List<string> lines)
